@@ -278,8 +278,8 @@ public class GameController : MonoBehaviour
         }
     }
     /// <summary>
-    /// Splits numOfChracter into quarters: blue, red, green, then yellow. With 12 characters, 0 to
-    /// 2 are blue, 3 to 5 red, 6 to 8 green and 9 to 11 yellow.
+    /// Splits numOfChracter into quarters: red, blue, green, then yellow. With 12 characters, 0 to
+    /// 2 are red, 3 to 5 blue, 6 to 8 green and 9 to 11 yellow.
     /// </summary>
     void InitiateGame()
     {
@@ -292,11 +292,11 @@ public class GameController : MonoBehaviour
             Character ch = standin.GetComponent<Character>();
             if (cnt < numOfChracter / 4)
             {
-                ch.characterColor = Character.CharacterColor.Blue;
+                ch.characterColor = Character.CharacterColor.Red;
             }
             else if (cnt < numOfChracter / 2)
             {
-                ch.characterColor = Character.CharacterColor.Red;
+                ch.characterColor = Character.CharacterColor.Blue;
             }
             else if (cnt < numOfChracter / 4 * 3)
             {
@@ -307,7 +307,7 @@ public class GameController : MonoBehaviour
                 ch.characterColor = Character.CharacterColor.Yellow;
             }
             // The last character of each quarter is that seat's human or Com. With 12 these are
-            // indexes 2, 5, 8 and 11. The first quarter is blue but goes to the Player1 seat.
+            // indexes 2, 5, 8 and 11.
             if (cnt == numOfChracter / 4 - 1)
             {
                 if (player1Register)
