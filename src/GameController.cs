@@ -400,8 +400,8 @@ public class GameController : MonoBehaviour
 
     }
     /// <summary>
-    /// A colour wins only with a strict lead over all three others. A tie sets drawFlag and leaves
-    /// winnerColor at its default value, Red.
+    /// A colour wins only with a strict lead over all three others. A tie sets drawFlag and
+    /// winnerColor to Blank, so WinnerList stays empty.
     /// </summary>
     void Gameover()
     {
@@ -432,6 +432,7 @@ public class GameController : MonoBehaviour
         {
             Debug.Log("Draw");
             drawFlag = true;
+            winnerColor = Character.CharacterColor.Blank;
         }
         // Collects every non-NPC character in the winning colour, including Com seats.
         foreach (Character ch in characters)
