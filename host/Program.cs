@@ -162,6 +162,7 @@ public static class Program
         health.AddComponent<rotateback>();
 
         gameoverPanel = Root("GameoverPanel");
+        gameoverPanel.SetActive(false);
         GameController gc = Root("GameController").AddComponent<GameController>();
         gc.numOfChracter = 12;
         gc.fieldWidth = 16;

@@ -498,9 +498,11 @@ public class GameController : MonoBehaviour
     public void OnPlayAgainButtonClicked()
     {
         Debug.Log("Play again button clicked");
+        SceneManager.LoadScene("Gameplay");
     }
     public void OnReturnButtonClicked()
     {
         Debug.Log("Return button clicked");
+        SceneManager.LoadScene("Title");
     }
 }
