@@ -108,6 +108,7 @@ public class RoundTests
     {
         Typing.Type("Space", "Space");
         Character[] characters = Spread();
+        Program.Step("");
         Character hit = characters[0];
         SpriteRenderer health = hit.GetComponentInChildren<SpriteRenderer>();
         int hp = Array.IndexOf(hit.health, health.sprite) + 1;
@@ -134,5 +135,65 @@ public class RoundTests
         }
         Assert.Equal(0, hp);
         Assert.Equal(0, health.transform.eulerAngles.z);
+    }
+
+    [Fact]
+    public void TheLeadingColoursTrackRisesAndTheOthersSettleAllStartingTogether()
+    {
+        Typing.Type("Space", "Space");
+        Character[] characters = Spread();
+        Assert.EndsWith("volumes 0.00 0.00 0.00 0.00", Program.Step("30"));
+        characters[0].characterColor = Character.CharacterColor.Blue;
+        Assert.EndsWith("red 2 blue 4 green 3 yellow 3 volumes 0.20 0.30 0.20 0.20", Program.Step("60"));
+        Assert.All(winsoundplayer.Instance.childas, track => Assert.True(track.isPlaying));
+        Assert.Equal(new[] { "sound: Character1 song", "sound: Character2 song", "sound: Character3 song", "sound: Character4 song" }, Typing.Printed.TakeLast(4));
+        Assert.EndsWith("volumes 0.20 1.00 0.20 0.20", Program.Step("180"));
+        characters[3].characterColor = Character.CharacterColor.Red;
+        Assert.EndsWith("red 3 blue 3 green 3 yellow 3 volumes 0.20 1.00 0.20 0.20", Program.Step("60"));
+    }
+
+    [Fact]
+    public void ASweepEndsTheRoundThatFrameWithTheWinnersFinalSong()
+    {
+        Typing.Type("Space", "Space");
+        foreach (Character character in Spread())
+        {
+            character.characterColor = Character.CharacterColor.Yellow;
+        }
+        Assert.Equal("Gameplay over: winner Yellow [Com1 Com2 Com3 Com4]", Program.Step(""));
+        Assert.Equal(60, GameController.Instance.TimeRemain);
+        Assert.True(GameController.Instance.gameoverPanel.activeSelf);
+        Assert.Equal(new[] { "sound: Character4 final song", "Yellow Win" }, Typing.Printed.TakeLast(2));
+    }
+
+    [Fact]
+    public void TheTimerEndsTheRoundAndATieIsADrawWithNoWinners()
+    {
+        Typing.Type("Space", "Space");
+        Spread();
+        Assert.StartsWith("Gameplay round: time 1.67 red 3 blue 3 green 3 yellow 3", Program.Step("3500"));
+        Assert.Equal("Gameplay over: winner Blank []", Program.Step("101"));
+        Assert.Equal(0, GameController.Instance.TimeRemain);
+        Assert.Equal("Draw", Typing.Printed.Last());
+    }
+
+    [Fact]
+    public void AfterARoundSpaceAndPlayAgainReloadGameplayAndReturnLoadsTheTitle()
+    {
+        Assert.Equal("unknown key or button: PlayAgain", Typing.Type("Space", "PlayAgain").Last());
+        foreach (string again in new[] { "Space", "PlayAgain" })
+        {
+            Program.Step("Space");
+            GameController round = GameController.Instance;
+            Program.Step("3601");
+            Assert.Equal("Gameplay", Program.Step(again));
+            Assert.NotSame(round, GameController.Instance);
+            Assert.Equal("Gameplay join: | Player1 '' empty sprite | Player2 '' empty sprite | Player3 '' empty sprite | Player4 '' empty sprite", Program.Step(""));
+            Assert.Equal(-1, colorinformation.Instance.redIndex);
+        }
+        Program.Step("Space");
+        Program.Step("3601");
+        Assert.Equal("Title", Program.Step("Return"));
+        Assert.Equal(new[] { "Play again button clicked", "Return button clicked" }, Typing.Printed.Where(line => line.EndsWith("clicked")));
     }
 }
