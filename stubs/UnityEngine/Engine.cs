@@ -50,9 +50,10 @@ namespace UnityEngine
             pendingScene = null;
             objects = new List<GameObject>();
             touching.Clear();
-            List<GameObject> roots = scenes[sceneName]().ToList();
-            objects.AddRange(roots.SelectMany(r => r.Tree()));
-            Behaviours(objects).ForEach(b => b.Send("Awake"));
+            foreach (GameObject root in scenes[sceneName]())
+            {
+                Join(root);
+            }
         }
 
         internal static void Join(GameObject root)

@@ -88,7 +88,7 @@ namespace UnityEngine
                 clone.gameObject = copy;
                 copy.components.Add(clone);
             }
-            foreach (Transform child in transform.children.ToList())
+            foreach (Transform child in transform.children)
             {
                 child.gameObject.Copy().transform.parent = copy.transform;
             }
@@ -100,7 +100,7 @@ namespace UnityEngine
         /// </summary>
         internal void SendMessage(string methodName, object value)
         {
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>())
             {
                 behaviour.Send(methodName, value);
             }
