@@ -15,6 +15,14 @@ public static class Program
     static Image[] arrowImages;
     static GameObject gameoverPanel;
     static bool loadedThisLine;
+    /// <summary>
+    /// The game-over panel's buttons, each wired to GameController as the scene would wire it.
+    /// </summary>
+    static readonly Dictionary<string, Action> buttons = new Dictionary<string, Action>
+    {
+        ["PlayAgain"] = () => GameController.Instance.OnPlayAgainButtonClicked(),
+        ["Return"] = () => GameController.Instance.OnReturnButtonClicked(),
+    };
 
     public static void Main()
     {
@@ -56,13 +64,9 @@ public static class Program
             {
                 keys.Add(Enum.Parse<KeyCode>(word));
             }
-            else if (gameoverPanel && gameoverPanel.activeSelf && word == "PlayAgain")
+            else if (gameoverPanel && gameoverPanel.activeSelf && buttons.ContainsKey(word))
             {
-                clicks.Add(GameController.Instance.OnPlayAgainButtonClicked);
-            }
-            else if (gameoverPanel && gameoverPanel.activeSelf && word == "Return")
-            {
-                clicks.Add(GameController.Instance.OnReturnButtonClicked);
+                clicks.Add(buttons[word]);
             }
             else
             {
