@@ -5,6 +5,10 @@ using Xunit;
 
 public class RoundTests
 {
+    // By colour, in CharacterColor order: the materials' names and the health colours.
+    static readonly string[] materials = { "red", "blue", "green", "yellow" };
+    static readonly Color[] colours = { Color.red, Color.blue, Color.green, Color.yellow };
+
     /// <summary>
     /// The round's characters, in the order GameController spawned them.
     /// </summary>
@@ -47,14 +51,13 @@ public class RoundTests
         Assert.Equal(12, characters.Length);
         Character.Player[] seats = { Character.Player.Player1, Character.Player.Com2, Character.Player.Com3, Character.Player.Com4 };
         string[] picks = { "Character3", "Character1", "Character2", "Character4" };
-        Color[] colours = { Color.red, Color.blue, Color.green, Color.yellow };
         for (int i = 0; i < 12; i++)
         {
             Character character = characters[i];
             int quarter = i / 3;
             Assert.Equal((Character.CharacterColor)quarter, character.characterColor);
             Assert.Equal(i % 3 == 2 ? seats[quarter] : Character.Player.NPC, character.player);
-            Assert.Equal(new[] { "red", "blue", "green", "yellow" }[quarter], character.GetComponent<MeshRenderer>().material.name);
+            Assert.Equal(materials[quarter], character.GetComponent<MeshRenderer>().material.name);
             Assert.Equal(picks[quarter] + " animation", character.GetComponentInChildren<Animator>().runtimeAnimatorController.name);
             Assert.Equal(colours[quarter], character.GetComponentInChildren<SpriteRenderer>().color);
             Vector3 place = character.transform.position;
@@ -124,9 +127,9 @@ public class RoundTests
             {
                 int colour = (int)otherColour;
                 Assert.Equal(otherColour, hit.characterColor);
-                Assert.Equal(new[] { "red", "blue", "green", "yellow" }[colour], hit.GetComponent<MeshRenderer>().material.name);
+                Assert.Equal(materials[colour], hit.GetComponent<MeshRenderer>().material.name);
                 Assert.Equal($"Character{colour + 1} animation", hit.GetComponentInChildren<Animator>().runtimeAnimatorController.name);
-                Assert.Equal(new[] { Color.red, Color.blue, Color.green, Color.yellow }[colour], health.color);
+                Assert.Equal(colours[colour], health.color);
                 Assert.Same(hit.health[3], health.sprite);
                 break;
             }
