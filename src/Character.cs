@@ -126,9 +126,8 @@ public class Character : MonoBehaviour
         }
         else
         {
-            // Translate uses local space by default, so the world-space up vector is applied in
-            // local axes.
-            transform.Translate(transform.up * speed * Time.deltaTime);
+            // Translate uses local space by default, so local up walks the way the NPC faces.
+            transform.Translate(Vector3.up * speed * Time.deltaTime);
             pathResetTimer += Time.deltaTime;
             if (pathResetTimer >= pathResetInterval)
             {
