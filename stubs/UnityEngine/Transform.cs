@@ -82,8 +82,6 @@ namespace UnityEngine
             set { localEulerAngles = parent == null ? value : value - parent.eulerAngles; }
         }
 
-        public Vector3 up { get { return Rotate(Vector3.up); } }
-
         /// <summary>
         /// Moves along the object's own axes.
         /// </summary>
