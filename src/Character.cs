@@ -53,7 +53,7 @@ public class Character : MonoBehaviour
     SpriteRenderer healthnow;
     /// <summary>
     /// Must run after characterColor and player are set and after colorinformation has a valid
-    /// index for every colour. A Blank colour would leave standin null.
+    /// index for every colour. A Blank colour would leave model null.
     /// </summary>
     public void Initialize()
     {
@@ -61,26 +61,26 @@ public class Character : MonoBehaviour
         ren = GetComponent<MeshRenderer>();
         rb = GetComponent<Rigidbody2D>();
         healthnow =GetComponentInChildren<SpriteRenderer>();
-        GameObject standin = null;
+        GameObject model = null;
         switch (characterColor)
         {
             case CharacterColor.Red:
                 // The character model is spawned as a child, so the Animator looked up next comes
                 // from this instance.
-                standin = Instantiate(ci.characterInfoList[ci.redIndex].prefab);
+                model = Instantiate(ci.characterInfoList[ci.redIndex].prefab);
                 break;
             case CharacterColor.Blue:
-                standin = Instantiate(ci.characterInfoList[ci.blueIndex].prefab);
+                model = Instantiate(ci.characterInfoList[ci.blueIndex].prefab);
                 break;
             case CharacterColor.Green:
-                standin = Instantiate(ci.characterInfoList[ci.greenIndex].prefab);
+                model = Instantiate(ci.characterInfoList[ci.greenIndex].prefab);
                 break;
             case CharacterColor.Yellow:
-                standin = Instantiate(ci.characterInfoList[ci.yellowIndex].prefab);
+                model = Instantiate(ci.characterInfoList[ci.yellowIndex].prefab);
                 break;
         }
-        standin.transform.parent = transform;
-        standin.transform.localPosition = Vector3.zero;
+        model.transform.parent = transform;
+        model.transform.localPosition = Vector3.zero;
         anim = GetComponentInChildren<Animator>();
         ApplyColor();
 

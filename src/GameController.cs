@@ -287,9 +287,9 @@ public class GameController : MonoBehaviour
         characters = new Character[numOfChracter];
         for (int i = 0; i < numOfChracter; i++)
         {
-            GameObject standin = Instantiate(characterPrefab);
-            standin.transform.position = RandomPosition();
-            Character ch = standin.GetComponent<Character>();
+            GameObject characterObject = Instantiate(characterPrefab);
+            characterObject.transform.position = RandomPosition();
+            Character ch = characterObject.GetComponent<Character>();
             if (cnt < numOfChracter / 4)
             {
                 ch.characterColor = Character.CharacterColor.Red;
