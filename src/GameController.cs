@@ -283,22 +283,21 @@ public class GameController : MonoBehaviour
     /// </summary>
     void InitiateGame()
     {
-        int cnt = 0;
         characters = new Character[numOfChracter];
         for (int i = 0; i < numOfChracter; i++)
         {
             GameObject characterObject = Instantiate(characterPrefab);
             characterObject.transform.position = RandomPosition();
             Character ch = characterObject.GetComponent<Character>();
-            if (cnt < numOfChracter / 4)
+            if (i < numOfChracter / 4)
             {
                 ch.characterColor = Character.CharacterColor.Red;
             }
-            else if (cnt < numOfChracter / 2)
+            else if (i < numOfChracter / 2)
             {
                 ch.characterColor = Character.CharacterColor.Blue;
             }
-            else if (cnt < numOfChracter / 4 * 3)
+            else if (i < numOfChracter / 4 * 3)
             {
                 ch.characterColor = Character.CharacterColor.Green;
             }
@@ -308,7 +307,7 @@ public class GameController : MonoBehaviour
             }
             // The last character of each quarter is that seat's human or Com. With 12 these are
             // indexes 2, 5, 8 and 11.
-            if (cnt == numOfChracter / 4 - 1)
+            if (i == numOfChracter / 4 - 1)
             {
                 if (player1Register)
                 {
@@ -319,7 +318,7 @@ public class GameController : MonoBehaviour
                     ch.player = Character.Player.Com1;
                 }
             }
-            else if (cnt == numOfChracter / 2 - 1)
+            else if (i == numOfChracter / 2 - 1)
             {
                 if (player2Register)
                 {
@@ -330,7 +329,7 @@ public class GameController : MonoBehaviour
                     ch.player = Character.Player.Com2;
                 }
             }
-            else if (cnt == numOfChracter / 4 * 3 - 1)
+            else if (i == numOfChracter / 4 * 3 - 1)
             {
                 if (player3Register)
                 {
@@ -341,7 +340,7 @@ public class GameController : MonoBehaviour
                     ch.player = Character.Player.Com3;
                 }
             }
-            else if (cnt == numOfChracter - 1)
+            else if (i == numOfChracter - 1)
             {
                 if (player4Register)
                 {
@@ -390,7 +389,6 @@ public class GameController : MonoBehaviour
                     ci.yellowIndex++;
                 }
             }
-            cnt++;
             ch.Initialize();
             characters[i] = ch;
         }
