@@ -446,12 +446,11 @@ public class GameController : MonoBehaviour
     Vector3 RandomPosition()
     {
         // Spawn area is centred on the origin and shifted down by 0.75. z stays at 0.
-        Vector3 pos = new Vector3()
+        return new Vector3()
         {
             x = Random.Range(-fieldWidth / 2f, fieldWidth / 2f),
             y = Random.Range(-fieldHeight / 2f, fieldHeight / 2f) - 0.75f
         };
-        return pos;
     }
     /// <summary>
     /// Same strict-lead test as Gameover, but returns Blank on a tie.
